@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 namespace ObsaRa.Exemplo
 {
 	/// <summary>
-	/// Faz o papel do portal: monta as configurações a partir do ambiente e roda cada trabalho.
-	/// Uso: Exemplo CPF_OU_CNPJ NOME PEDIDO
+	/// Plays the portal's part: builds the settings from the environment and runs each job.
+	/// Usage: Exemplo CPF_OR_CNPJ NAME ORDER_NUMBER
 	/// </summary>
 	public static class Program
 	{
