@@ -23,7 +23,7 @@ namespace ObsaRa.Tests
 				var edicao = new Edicao(servidor.Configuracao(Token));
 				var consulta = new Consulta(servidor.Configuracao(Token));
 				Assert.True(edicao.IncluirPessoa(new Pessoa() { PESSOALINK = "01234567890", NOMERAZAO = "Maria Silva" }).success);
-				Assert.True(edicao.IncluirPessoa(new Pessoa() { PESSOALINK = "01234567000189", NOMERAZAO = "Loja Silva" }).success);
+				Assert.True(edicao.IncluirPessoa(new Pessoa() { PESSOALINK = "01234567000189", NOMERAZAO = "Loja Silva", NROCNPJCPF = 123456780001, DIGCNPJCPF = 89 }).success);
 
 				Assert.Equal("01234567890", Assert.Single(consulta.ConsultaCliente("1234567890")).PESSOALINK);
 				Assert.Equal("01234567000189", Assert.Single(consulta.ConsultaCliente(" 1234567000189 ")).PESSOALINK);

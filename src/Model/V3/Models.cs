@@ -189,10 +189,7 @@ namespace ObsaRa.Model.V3
 		public string FONECMPL3 { get; set; }
 		public string FAXDDD { get; set; }
 		public string FAXNRO { get; set; }
-		/// <summary>
-		/// int holds at most ten digits, fewer than a full CNPJ.
-		/// </summary>
-		public int NROCNPJCPF { get; set; }
+		public long NROCNPJCPF { get; set; }
 		public int DIGCNPJCPF { get; set; }
 		public string INSCRICAORG { get; set; }
 		public string UFEMISSOR { get; set; }
