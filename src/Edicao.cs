@@ -22,14 +22,12 @@ namespace ObsaRa
 
 		public Response IncluirEvento(Evento evento)
 		{
-			Response vorticeResult;
 			// Post throws on a non-success status, so only success bodies reach deserialization.
 			var response = api.ImpEvento(evento);
 			string result = response.Content.ReadAsStringAsync().Result;
 			// The service reply is read as a success flag plus message; the call blocks on .Result
 			// until the body arrives.
-			vorticeResult = JsonConvert.DeserializeObject<Response>(result);
-			return vorticeResult;
+			return JsonConvert.DeserializeObject<Response>(result);
 		}
 
 		/// <summary>
@@ -42,11 +40,9 @@ namespace ObsaRa
 
 		public Response IncluirPessoa(Pessoa pessoa)
 		{
-			Response vorticeResult;
 			var response = api.ImpPessoa(pessoa);
 			string result = response.Content.ReadAsStringAsync().Result;
-			vorticeResult = JsonConvert.DeserializeObject<Response>(result);
-			return vorticeResult;
+			return JsonConvert.DeserializeObject<Response>(result);
 		}
 	}
 }
