@@ -78,8 +78,7 @@ namespace ObsaRa.WebServiceVorticeCRM.V3
 		public HttpResponseMessage ImpEvento(Evento evento)
 		{
 			var uriBuilder = new UriBuilder(_BaseUrl + _impEvento);
-			var serializedModel = JsonConvert.SerializeObject(evento, _serializerSettings);
-			return Post(uriBuilder.Uri, serializedModel);
+			return Post(uriBuilder.Uri, JsonConvert.SerializeObject(evento, _serializerSettings));
 		}
 
 		public HttpResponseMessage View(string nomeView, string where)
@@ -96,8 +95,7 @@ namespace ObsaRa.WebServiceVorticeCRM.V3
 			var response = View("v_contatos_crm", model);
 			string result = response.Content.ReadAsStringAsync().Result;
 			// Deserializing a JSON null yields null, not an empty list.
-			var ordens = JsonConvert.DeserializeObject<List<V_CONTATOS_CRM_Result>>(result);
-			return ordens;
+			return JsonConvert.DeserializeObject<List<V_CONTATOS_CRM_Result>>(result);
 		}
 
 		public List<V_CLIENTESCRM_Result> ViewClientesCrm(V_CLIENTESCRM_Parameters parameters)
@@ -105,8 +103,7 @@ namespace ObsaRa.WebServiceVorticeCRM.V3
 			var model = JsonConvert.SerializeObject(parameters, _serializerSettings);
 			var response = View("v_clientescrm", model);
 			string result = response.Content.ReadAsStringAsync().Result;
-			var clientes = JsonConvert.DeserializeObject<List<V_CLIENTESCRM_Result>>(result);
-			return clientes;
+			return JsonConvert.DeserializeObject<List<V_CLIENTESCRM_Result>>(result);
 		}
 	}
 }
